@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Machine that fills a cup and replaces it with a finished cola cup.
+/// </summary>
+public class CupColaMachine : Machine
+{
+    [SerializeField] private Grappable _cupColaComplete;
+    private void Update()
+    {
+        base.Update();
+        if (_ingredientDone)
+        {
+            // Child 3 of the machine must be the cup that was placed in it.
+            transform.GetChild(3).GetComponent<Plate>().AutoDestroy();
+            Grappable iceCream = Instantiate(_cupColaComplete);
+            _grappable = iceCream;
+            base.Done();
+        }
+    }
+
+    /// <summary>
+    /// Only Cup plates are accepted; anything without a Plate component fails here.
+    /// </summary>
+    public override bool Use(Grappable ingredient)
+    {
+       if(ingredient.GetComponent<Plate>().DishType == DishType.Cup)
+        {
+            _ingredientDone = false;
+            _dialogueTrigger.InUse = true;
+            _grappable = ingredient;
+            GrabItem(ingredient);
+            _isCoocking = true;
+            _slider.gameObject.SetActive(true);
+            _slider.value = 0f;
+            ingredient.GetComponent<SpriteRenderer>().sortingOrder = 0;
+            return true;
+        }
+       return false;
+    }
+}
