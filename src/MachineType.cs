@@ -1,0 +1,10 @@
+/// <summary>
+/// One value per machine class.
+/// </summary>
+public enum MachineType
+{
+    CuttTable,
+    Parrilla,
+    IceCreamMachine,
+    CupColaMachine
+}

@@ -1,0 +1,24 @@
+// Stand-in for the Unity engine: UnityEvent, whose listeners run in the order they were added.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    [Serializable]
+    public class UnityEvent
+    {
+        readonly List<Action> listeners = new List<Action>();
+
+        public void AddListener(Action call) => listeners.Add(call);
+        public void Invoke() { foreach (var call in listeners.ToArray()) call(); }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        readonly List<Action<T0>> listeners = new List<Action<T0>>();
+
+        public void AddListener(Action<T0> call) => listeners.Add(call);
+        public void Invoke(T0 arg0) { foreach (var call in listeners.ToArray()) call(arg0); }
+    }
+}
