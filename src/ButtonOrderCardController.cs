@@ -9,10 +9,13 @@ public class ButtonOrderCardController : MonoBehaviour
     private Recipie _myRecipie;
 
     /// <summary>
-    /// Runs when the card is disabled, so selection is reported as the card goes away.
+    /// A choice is the card switched off by its own button; a card that is destroyed or goes
+    /// away with its menu is still active itself and reports nothing.
     /// </summary>
     private void OnDisable()
     {
+        if (gameObject.activeSelf)
+            return;
         _myRecipie = GetComponent<OrderController>().Recipie;
         OrdersManager.instance.OrderSelected(Press());
     }

@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 
 /// <summary>
-/// Shows a running coin total built from the change amounts sent by the level manager.
+/// Shows the coin total sent by the level manager.
 /// </summary>
 public class UICoinIndicatorController : MonoBehaviour
 {
@@ -19,8 +19,8 @@ public class UICoinIndicatorController : MonoBehaviour
 
     private void AddCoins(int value)
     {
-        // The value is a difference to add, not the new total.
-        _currentCoins += value;
+        // The value is the level's new total.
+        _currentCoins = value;
         _coinsText.text = _currentCoins.ToString();
     }
 }
