@@ -20,7 +20,9 @@ public class JobTests : KitchenTest
     [Fact]
     public void WalkingPushesAndTurnsTheChefAndLeftShiftRuns()
     {
-        Play("press D; wait 0.4; release D; wait 0.02");
+        Play("press D; wait 0.4");
+        Assert.Equal(1f, Chef.GetComponent<Animator>().GetFloat("Velocity"));
+        Play("release D; wait 0.02");
         Assert.Equal(2f, Chef.transform.position.x, 2);
         Assert.True(Chef.GetComponent<Animator>().GetBool("Side"));
         Assert.Equal(1f, Find("Chef/Hand").transform.right.x, 2);
