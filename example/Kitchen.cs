@@ -161,8 +161,9 @@ public static class Kitchen
             var go = Make(name, null, x, 1.5f, "Usable", "Usable");
             Draw(go, name.ToLowerInvariant(), 0, "Default");
             // The trigger reaches down over the chef's path: the cue's range, and the hands' ray starts in it.
-            Box(go, 1.2f, 3f).isTrigger = true;
-            go.GetComponent<BoxCollider2D>().offset = new Vector2(0f, -1f);
+            var range = Box(go, 1.2f, 3f);
+            range.isTrigger = true;
+            range.offset = new Vector2(0f, -1f);
             var itemPoint = Make("ItemPoint", go, 0f, 0f);
             var dropPoint = Make("DropPoint", go, 0f, -0.3f);
             var cue = Make("Cue", go, 0f, 1f);
