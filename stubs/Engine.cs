@@ -207,14 +207,11 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Marks the hierarchy destroyed; Deactivate has already stopped its coroutines.</summary>
         static void Kill(GameObject go)
         {
             go.destroyed = true;
-            foreach (var c in go.components)
-            {
-                c.destroyed = true;
-                if (c is MonoBehaviour mb) routines.RemoveAll(r => r.owner == mb);
-            }
+            foreach (var c in go.components) c.destroyed = true;
             foreach (var child in go.transform.children) Kill(child.gameObject);
         }
 
