@@ -20,15 +20,13 @@ public class ButtonOrderCardController : MonoBehaviour
         OrdersManager.instance.OrderSelected(Press());
     }
     /// <summary>
-    /// Returns the index of the first sibling whose recipe name matches this card's, or -1 if none
-    /// does.
+    /// Returns this card's own index among its siblings, or -1 if it is not found.
     /// </summary>
     public int Press()
     {
         for (int i = 0; i < transform.parent.childCount; i++)
         {
-            // Two cards with the same recipe name both resolve to the first one's index.
-            if (transform.parent.GetChild(i).GetComponent<OrderController>().Recipie.RecipieName == _myRecipie.RecipieName)
+            if (transform.parent.GetChild(i) == transform)
             {
                 return i;
             }

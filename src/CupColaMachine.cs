@@ -20,11 +20,12 @@ public class CupColaMachine : Machine
     }
 
     /// <summary>
-    /// Only Cup plates are accepted; anything without a Plate component fails here.
+    /// Only Cup plates are accepted; anything without a Plate component is refused.
     /// </summary>
     public override bool Use(Grappable ingredient)
     {
-       if(ingredient.GetComponent<Plate>().DishType == DishType.Cup)
+       Plate plate = ingredient.GetComponent<Plate>();
+       if(plate != null && plate.DishType == DishType.Cup)
         {
             _ingredientDone = false;
             _dialogueTrigger.InUse = true;

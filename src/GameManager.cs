@@ -18,6 +18,7 @@ public class GameManager : MonoBehaviour
         if (instance != null)
         {
             Destroy(this);
+            return;
         }
 
         instance = this;

@@ -136,9 +136,11 @@ public class HandsController : MonoBehaviour
             }
             else if(!_isHoldingDish && item.IsDish)
             {
-                // The flags clear even if the plate refuses the ingredient.
-                item.GetComponent<Plate>().AddIngredient(_myGrappable.GetComponent<Ingredient>());
-                RestartFlags();
+                // Hands stay full if the plate refuses the ingredient.
+                if (item.GetComponent<Plate>().AddIngredient(_myGrappable.GetComponent<Ingredient>()))
+                {
+                    RestartFlags();
+                }
             }
         }
     }
@@ -149,6 +151,10 @@ public class HandsController : MonoBehaviour
     public void Drop()
     {
         RestartFlags();
+        for (int i = 0; i < _objectsGrabbed.childCount; i++)
+        {
+            _objectsGrabbed.GetChild(i).GetComponent<Grappable>().HasDropped();
+        }
         _objectsGrabbed.DetachChildren();
     }
 

@@ -20,11 +20,12 @@ public class IceCreamMachine : Machine
     }
 
     /// <summary>
-    /// Only Cone plates are accepted.
+    /// Only Cone plates are accepted; anything without a Plate component is refused.
     /// </summary>
     public override bool Use(Grappable ingredient)
     {
-        if(ingredient.GetComponent<Plate>().DishType == DishType.Cone)
+        Plate plate = ingredient.GetComponent<Plate>();
+        if(plate != null && plate.DishType == DishType.Cone)
         {
             _ingredientDone = false;
             _dialogueTrigger.InUse = true;

@@ -66,8 +66,8 @@ public class InputManager : MonoBehaviour
         _horizontalMove = Input.GetAxisRaw("Horizontal");
         _verticalMove = Input.GetAxisRaw("Vertical");
 
-        // Raw axes are -1, 0 or 1; the absolute value of this sum drives the animator's Velocity.
-        _totalVelocity = (int)_horizontalMove + (int)_verticalMove;
+        // Raw axes are -1, 0 or 1; the sum of their absolute values drives the animator's Velocity.
+        _totalVelocity = (int)Mathf.Abs(_horizontalMove) + (int)Mathf.Abs(_verticalMove);
 
         _animator.SetFloat("Velocity", Mathf.Abs(_totalVelocity));
 

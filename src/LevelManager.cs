@@ -16,6 +16,7 @@ public class LevelManager : MonoBehaviour
         if (instance != null)
         {
             Destroy(this);
+            return;
         }
 
         instance = this;

@@ -56,8 +56,8 @@ public class Machine : Usable
         _isCoocking = false;
         _dialogueTrigger.InUse = false;
         _grappable.transform.position = new Vector3(_dropPoint.position.x,_dropPoint.position.y, 0f);
-        // With false the item keeps its local values under the drop point.
-        _grappable.transform.SetParent(_dropPoint.transform , false);
+        // With true the item keeps the world position just set, at the drop point.
+        _grappable.transform.SetParent(_dropPoint.transform , true);
         _currentTimeToDone = 0f;
     }
 

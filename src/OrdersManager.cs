@@ -59,6 +59,7 @@ public class OrdersManager : MonoBehaviour
         if (instance != null)
         {
             Destroy(this);
+            return;
         }
 
         instance = this;
@@ -161,6 +162,11 @@ public class OrdersManager : MonoBehaviour
     //Cuando se está comprobando un pedido y vence el tiempo
     private void OrderLost(int order)
     {
+        // A plate still waiting in the menu goes back to the player's hands first.
+        if (!_hasSelect)
+        {
+            CloseOrderMenu();
+        }
         // A timed-out order is scored by serving a fresh default plate, forcing OrderSelected to
         // run even when no plate is held.
         _hasSelect = false;

@@ -17,11 +17,11 @@ public class Plate : Grappable, IDishes
     private int previousItemOrder = 3;
 
 
-    public void AddIngredient(Ingredient ingredient)
+    public bool AddIngredient(Ingredient ingredient)
     {
-        // Refused unless the ingredient fits this dish type and is done; nothing signals the
-        // refusal.
-        if (ingredient.DishAcepted == _dishType && ingredient.IsDone)
+        // Refused unless it is an ingredient that fits this dish type and is done; false signals
+        // the refusal.
+        if (ingredient != null && ingredient.DishAcepted == _dishType && ingredient.IsDone)
         {
             Ingredients.Add(ingredient);
             ingredient.HasGrabbed();
@@ -29,7 +29,9 @@ public class Plate : Grappable, IDishes
             ingredient.transform.position = transform.position;
             ingredient.GetComponent<SpriteRenderer>().sortingOrder = previousItemOrder;
             previousItemOrder++;
+            return true;
         }
+        return false;
     }
 
     public void AutoDestroy()

@@ -11,6 +11,12 @@ public class JobTests : KitchenTest
     [Fact]
     public void StartingTheLevelSetsUpTheManagersAndHidesTheOrdersMenu()
     {
+        // A second set of managers destroys itself and leaves the first ones in place.
+        var second = new GameObject("SecondManagers");
+        second.AddComponent<GameManager>();
+        second.AddComponent<LevelManager>();
+        second.AddComponent<OrdersManager>();
+        Play("wait 0.02");
         Assert.True(GameManager.instance != null && LevelManager.instance != null && OrdersManager.instance != null);
         Assert.DoesNotContain("OrdersMenu", Play("look"));
         Assert.Equal("0", Find("Canvas/Coins").GetComponent<TextMeshProUGUI>().text);
@@ -55,7 +61,15 @@ public class JobTests : KitchenTest
         UseAt(0f);
         var plate = Find("Counter").transform.GetChild(1).GetComponent<Plate>();
         UseAt(-10f);
-        Assert.Equal("Bread", Held.GetComponent<Ingredient>().Name);
+        var bread = Held;
+        Assert.Equal("Bread", bread.GetComponent<Ingredient>().Name);
+        // Dropped, the bread can be hit and picked up again.
+        Chef.GetComponent<Character>().HandsController.Drop();
+        Play(Use);
+        Assert.Equal(bread, Held);
+        // The plate refuses raw bread, which stays in the hands and goes on to be cut.
+        UseAt(0f);
+        Assert.Empty(plate.Ingredients);
         UseAt(2f);
         Play("wait 2.1;" + Use);
         UseAt(0f);
@@ -64,6 +78,11 @@ public class JobTests : KitchenTest
         Assert.Equal(plate.transform, Held);
         UseAt(2f);
         Assert.Equal(2, plate.Ingredients.Count);
+        // A cone is no ingredient: the plate refuses it without an error.
+        UseAt(0f);
+        UseAt(-4f);
+        Assert.DoesNotContain("Exception", UseAt(0f));
+        Assert.Equal(DishType.Cone, Held.GetComponent<Plate>().DishType);
     }
 
     [Fact]
@@ -91,6 +110,7 @@ public class JobTests : KitchenTest
         Play("wait 1.1");
         Assert.False(slider.activeSelf);
         var bread = Find("CuttTable/DropPoint").transform.GetChild(0).GetComponent<Ingredient>();
+        Assert.Equal(Find("CuttTable/DropPoint").transform.position.y, bread.transform.position.y, 3);
         Assert.True(bread.IsDone);
         Assert.Equal("bread_cut", bread.GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(Find("CuttTableSecondPoint").transform.GetChild(0).GetComponent<Ingredient>().IsDone);
@@ -115,6 +135,10 @@ public class JobTests : KitchenTest
     [Fact]
     public void TheIceCreamMachineFillsConesAndTheColaMachineCups()
     {
+        // Both refuse what is not a cone or a cup, without an error; the bread goes on the counter.
+        UseAt(-10f);
+        Assert.DoesNotContain("Exception", UseAt(6f) + UseAt(8f));
+        UseAt(0f);
         UseAt(-4f);
         UseAt(6f);
         UseAt(-2f);
@@ -209,7 +233,13 @@ public class JobTests : KitchenTest
     [Fact]
     public void AnOrderThatRunsOutOfTimeScoresAsFailed()
     {
-        Play("wait 48.1");
+        // A plate waiting in the orders menu goes back to the hands.
+        UseAt(-6f);
+        var plate = Held;
+        UseAt(10f);
+        Play("wait 44");
+        Assert.Equal(plate, Held);
+        Assert.False(Find("Canvas/OrdersMenu").activeSelf);
         Assert.True(Find("Canvas/Result/Bad").activeSelf);
         Assert.Equal("+ 0", Find("Canvas/Result/Coins").GetComponent<TextMeshProUGUI>().text);
         Assert.DoesNotContain(OrdersManager.instance.ActiveOrders, order => order.Recipie.RecipieName == "Cola");
