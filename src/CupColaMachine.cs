@@ -13,8 +13,7 @@ public class CupColaMachine : Machine
         {
             // Child 3 of the machine must be the cup that was placed in it.
             transform.GetChild(3).GetComponent<Plate>().AutoDestroy();
-            Grappable iceCream = Instantiate(_cupColaComplete);
-            _grappable = iceCream;
+            _grappable = Instantiate(_cupColaComplete);
             base.Done();
         }
     }

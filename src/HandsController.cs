@@ -33,10 +33,9 @@ public class HandsController : MonoBehaviour
     /// </summary>
     public void Action()
     {
-        RaycastHit2D hit = new RaycastHit2D();
         // Only these four layers are hit, so "Delivery" needs its object on one of them to be
         // reached.
-        hit = Physics2D.Raycast(transform.position,transform.right, _laserLength,LayerMask.GetMask("Grappable","Usable","Surface","Dispenser"));
+        RaycastHit2D hit = Physics2D.Raycast(transform.position,transform.right, _laserLength,LayerMask.GetMask("Grappable","Usable","Surface","Dispenser"));
         
         if(hit.collider != null)
         {

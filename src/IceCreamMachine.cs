@@ -13,8 +13,7 @@ public class IceCreamMachine : Machine
         {
             // Child 3 of the machine must be the cone that was placed in it.
             transform.GetChild(3).GetComponent<Plate>().AutoDestroy();
-            Grappable iceCream = Instantiate(_iceCreamComplete);
-            _grappable = iceCream;
+            _grappable = Instantiate(_iceCreamComplete);
             base.Done();
         }
     }

@@ -22,7 +22,7 @@ public class UIOrdersController : MonoBehaviour
         foreach (var order in OrdersManager.instance.ActiveOrders)
         {
             // Each card is a copy of the order object, so it carries its recipe for selection.
-            OrderController card = Instantiate(order, transform);
+            Instantiate(order, transform);
         }
     }
 
