@@ -10,7 +10,7 @@ public class Surface : Usable
     }
 
     /// <summary>
-    /// Layer 7 is restored when only one child is left.
+    /// The Surface layer is restored when only one child is left.
     /// </summary>
     protected void Update()
     {
@@ -19,13 +19,13 @@ public class Surface : Usable
         {
             // With one child left the item has been taken, so the surface becomes selectable
             // again.
-            gameObject.layer = 7;
+            gameObject.layer = LayerMask.NameToLayer("Surface");
             _hasChild = false;
         }
     }
 
     /// <summary>
-    /// Takes at most one item; while full it moves to layer 2 so it is skipped.
+    /// Takes at most one item; while full it moves to the Ignore Raycast layer so it is skipped.
     /// </summary>
     public override void GrabItem(Grappable item)
     {
@@ -33,7 +33,7 @@ public class Surface : Usable
         {
             base.GrabItem(item);
             _hasChild = true;
-            gameObject.layer = 2;
+            gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
         }
     }
     
