@@ -1,4 +1,4 @@
-// The rules the jobs rest on, on copies of the kitchen's own prefabs.
+// The rules that play rests on, on copies of the kitchen's own prefabs.
 using UnityEngine;
 using Xunit;
 

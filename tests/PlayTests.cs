@@ -1,4 +1,4 @@
-// One test a job, played through the kitchen with the program's own commands.
+// One test for each thing the game does, played through the kitchen with the program's own commands.
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
@@ -6,7 +6,7 @@ using UnityEngine.Experimental.Rendering.Universal;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : KitchenTest
+public class PlayTests : KitchenTest
 {
     [Fact]
     public void StartingTheLevelSetsUpTheManagersAndHidesTheOrdersMenu()
