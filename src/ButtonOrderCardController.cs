@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class ButtonOrderCardController : MonoBehaviour
 {
-    private Recipie _myRecipie;
-
     /// <summary>
     /// A choice is the card switched off by its own button; a card that is destroyed or goes
     /// away with its menu is still active itself and reports nothing.
@@ -16,7 +14,6 @@ public class ButtonOrderCardController : MonoBehaviour
     {
         if (gameObject.activeSelf)
             return;
-        _myRecipie = GetComponent<OrderController>().Recipie;
         OrdersManager.instance.OrderSelected(Press());
     }
     /// <summary>

@@ -69,7 +69,7 @@ public class InputManager : MonoBehaviour
         // Raw axes are -1, 0 or 1; the sum of their absolute values drives the animator's Velocity.
         _totalVelocity = (int)Mathf.Abs(_horizontalMove) + (int)Mathf.Abs(_verticalMove);
 
-        _animator.SetFloat("Velocity", Mathf.Abs(_totalVelocity));
+        _animator.SetFloat("Velocity", _totalVelocity);
 
         if (Input.GetKeyDown(_action))
         {
